@@ -91,7 +91,7 @@ namespace UnityEngine
                 foreach (var due in destroyQueue.Where(d => d.due <= time + 1e-6).ToList())
                 {
                     destroyQueue.Remove(due);
-                    (due.obj as GameObject ?? ((Component)due.obj).gameObject).Remove();
+                    ((GameObject)due.obj).Remove();
                 }
                 lastButtons = new HashSet<string>(Buttons);
                 lastKeys = new HashSet<KeyCode>(Keys);

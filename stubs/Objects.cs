@@ -47,6 +47,7 @@ namespace UnityEngine
             return copy;
         }
 
+        // The scripts destroy whole objects only.
         public static void Destroy(Object obj, float t) => Host.destroyQueue.Add((obj, Host.time + t));
 
         public static T FindObjectOfType<T>() where T : Object =>

@@ -25,10 +25,9 @@ namespace UnityEngine
         static HashSet<string> lastButtons = new HashSet<string>();
         static HashSet<KeyCode> lastKeys = new HashSet<KeyCode>();
         internal static double time;
-        internal static bool hasQuit;
 
         public static string OpenScene => SceneManager.active;
-        public static bool HasQuit => hasQuit;
+        public static bool HasQuit { get; internal set; }
 
         // An empty scene, opened from the game's scenes in build order; input and time start anew.
         public static void NewScene(string open, params string[] buildOrder)
@@ -37,7 +36,7 @@ namespace UnityEngine
             destroyQueue.Clear();
             Keys.Clear(); Buttons.Clear(); Axes.Clear(); MouseButtons.Clear();
             buttonsDown.Clear(); lastButtons.Clear(); lastKeys.Clear();
-            time = 0; hasQuit = false;
+            time = 0; HasQuit = false;
             SceneManager.buildOrder = buildOrder;
             SceneManager.active = open;
         }
@@ -56,13 +55,15 @@ namespace UnityEngine
         // Sets a public or [SerializeField] private field; an enum may be given by its name.
         public static void Set(object target, string field, object value)
         {
-            FieldInfo info = target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                ?? throw new ArgumentException("no field " + field + " on " + target.GetType().Name);
+            FieldInfo info = Field(target, field);
             info.SetValue(target, info.FieldType.IsEnum && value is string name ? Enum.Parse(info.FieldType, name) : value);
         }
 
-        public static T Get<T>(object target, string field) =>
-            (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
+        public static T Get<T>(object target, string field) => (T)Field(target, field).GetValue(target);
+
+        static FieldInfo Field(object target, string field) =>
+            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+            ?? throw new ArgumentException("no field " + field + " on " + target.GetType().Name);
 
         public static void Run(float seconds) => Step((int)Math.Round(seconds / DeltaTime));
 

@@ -102,7 +102,7 @@ namespace UnityEngine
             OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer
             : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer;
 
-        public static void Quit() => Host.hasQuit = true;
+        public static void Quit() => Host.HasQuit = true;
     }
 
     public enum EventType { Repaint, KeyDown }

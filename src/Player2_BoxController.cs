@@ -88,8 +88,8 @@ public class Player2_BoxController : MonoBehaviour
 		//Player 2 Flip
 		m_Rigidbody.AddRelativeTorque(flipSpeed * 20, 0, 0);
 			
-			// Keyboard flip runs only while JoystickStearingP2 is at or below zero.
-			if (Input.GetAxis("KeyboardFlipP2") != 0 && Input.GetAxis("JoystickStearingP2") <= 0 )
+			// Keyboard flip runs only while FlipP2 is at or below zero.
+			if (Input.GetAxis("KeyboardFlipP2") != 0 && Input.GetAxis("FlipP2") <= 0 )
 			{
 				flipSpeed += (rotAccel * Input.GetAxis("KeyboardFlipP2"));
 				flipSpeed = Mathf.Clamp(flipSpeed, -rotSpeedMax, rotSpeedMax);

@@ -32,8 +32,8 @@ public class SingePlayerTimer : MonoBehaviour
         currentTimeText.text = string.Empty;
         currentTimeTextBG.text = string.Empty;
 
-        // Read once at start; a missing key reads as 0, which no run can beat.
-        bestTime = PlayerPrefs.GetFloat("level" + levelNumber + "BestTime");
+        // Read once at start; a missing key reads as InitializeLocks' 9999 placeholder, which any run beats.
+        bestTime = PlayerPrefs.GetFloat("level" + levelNumber + "BestTime", 9999.0f);
     }
 
     // Update is called once per frame

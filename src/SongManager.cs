@@ -22,15 +22,14 @@ public class SongManager : MonoBehaviour {
 
     void Awake ()
     {
-            // This is read into musicVolume, but musicSource.volume is still set to a fixed 0.5 in
-            // Start.
-            musicVolume = PlayerPrefs.GetFloat("MusicVolume");
+            // The saved volume, set on musicSource in Start; 0.5, InitializeLocks' default, until one is saved.
+            musicVolume = PlayerPrefs.GetFloat("MusicVolume", 0.5f);
             permanentMusicSource = GameObject.Find("Permanent").GetComponent<AudioSource>();
     }
 
     void Start()
     {
-        musicSource.volume = .5f;
+        musicSource.volume = musicVolume;
 
         if (challenge == true)
         {

@@ -18,8 +18,8 @@ public class Spawner : MonoBehaviour
 
     void Update()
     {
-        // GetKey is true while held, so holding the key destroys and respawns on every frame.
-        if(Input.GetKey(respawnButton) || Input.GetKey(respawnKey))
+        // GetKeyDown is true only in the frame of the press, so one press respawns once.
+        if(Input.GetKeyDown(respawnButton) || Input.GetKeyDown(respawnKey))
         {
             if(playerClone != null)
             {

@@ -22,6 +22,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<(Object obj, double due)> destroyQueue = new List<(Object, double)>();
         internal static HashSet<string> buttonsDown = new HashSet<string>();
+        internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         static HashSet<string> lastButtons = new HashSet<string>();
         static HashSet<KeyCode> lastKeys = new HashSet<KeyCode>();
         internal static double time;
@@ -35,7 +36,7 @@ namespace UnityEngine
             foreach (GameObject obj in objects.ToList()) obj.Remove();
             destroyQueue.Clear();
             Keys.Clear(); Buttons.Clear(); Axes.Clear(); MouseButtons.Clear();
-            buttonsDown.Clear(); lastButtons.Clear(); lastKeys.Clear();
+            buttonsDown.Clear(); keysDown.Clear(); lastButtons.Clear(); lastKeys.Clear();
             time = 0; HasQuit = false;
             SceneManager.buildOrder = buildOrder;
             SceneManager.active = open;
@@ -75,7 +76,8 @@ namespace UnityEngine
                 Time.deltaTime = DeltaTime;
                 time += DeltaTime;
                 buttonsDown = new HashSet<string>(Buttons.Except(lastButtons));
-                bool keyWentDown = Keys.Except(lastKeys).Any(k => k < KeyCode.JoystickButton0);
+                keysDown = new HashSet<KeyCode>(Keys.Except(lastKeys));
+                bool keyWentDown = keysDown.Any(k => k < KeyCode.JoystickButton0);
 
                 foreach (MonoBehaviour script in Scripts().Where(s => !s.started))
                 {

@@ -130,6 +130,8 @@ namespace UnityEngine
     {
         public static bool GetKey(KeyCode key) => Host.Keys.Contains(key);
 
+        public static bool GetKeyDown(KeyCode key) => Host.keysDown.Contains(key);
+
         public static float GetAxis(string axisName) => Host.Axes.TryGetValue(axisName, out float value) ? value : 0f;
 
         public static float GetAxisRaw(string axisName) => GetAxis(axisName);
@@ -152,7 +154,7 @@ namespace UnityEngine
 
         public static void SetFloat(string key, float value) => prefs[key] = value;
 
-        public static float GetFloat(string key) => prefs.TryGetValue(key, out object value) && value is float f ? f : 0f;
+        public static float GetFloat(string key, float defaultValue = 0f) => prefs.TryGetValue(key, out object value) && value is float f ? f : defaultValue;
 
         public static bool HasKey(string key) => prefs.ContainsKey(key);
 

@@ -61,9 +61,9 @@ public class LevelTests : SceneTest
         Assert.Equal("Level01", Host.OpenScene);
     }
 
-    static (SingePlayerTimer timer, GUIText clock, GUIText current, GUIText best) TimeTrial(float bestTime)
+    static (SingePlayerTimer timer, GUIText clock, GUIText current, GUIText best) TimeTrial(float? bestTime)
     {
-        PlayerPrefs.SetFloat("level1BestTime", bestTime);
+        if (bestTime != null) PlayerPrefs.SetFloat("level1BestTime", bestTime.Value);
         Obj("CountDown").AddComponent<CountDown>();
         Obj("FinishTrigger").AddComponent<FinishTrigger>();
         GUIText clock = Match.Text(), current = Match.Text(), best = Match.Text();
@@ -94,6 +94,16 @@ public class LevelTests : SceneTest
         Assert.Equal(timer.currentTime, PlayerPrefs.GetFloat("level1CurrentTime"));
         Assert.Equal("New Record!", current.text);
         Assert.Equal("best: " + timer.currentTime.ToString("f2"), best.text);
+    }
+
+    [Fact]
+    public void Time_trial_with_no_saved_best_time_records_the_first_finish()
+    {
+        var (timer, _, current, _) = TimeTrial(null);
+        Host.Run(5f);
+        Finish();
+        Assert.Equal(timer.currentTime, PlayerPrefs.GetFloat("level1BestTime"));
+        Assert.Equal("New Record!", current.text);
     }
 
     [Fact]

@@ -35,8 +35,7 @@ public class EventTimer : MonoBehaviour
             {
                 timeLeft -= Time.deltaTime;
                 // The cast truncates, so 4.9 seconds shows as 4.
-                int timeLeftText = (int)timeLeft;
-                this.timeLeftText.text = timeLeftText.ToString();
+                timeLeftText.text = ((int)timeLeft).ToString();
                 yield return null;
             }
             yield return null;

@@ -48,8 +48,7 @@ public class SingePlayerTimer : MonoBehaviour
             // The clock runs only between the countdown's start and the finish flag, e.g. 12.345
             // seconds shows as "12.35".
             currentTime += Time.deltaTime;
-            double time = currentTime;
-            timeText.text = time.ToString("f2");
+            timeText.text = currentTime.ToString("f2");
         }
 
         if(hasFinished)

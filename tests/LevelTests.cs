@@ -86,7 +86,7 @@ public class LevelTests : SceneTest
         Assert.Equal(0f, timer.currentTime);
         Host.Run(2f);
         Assert.InRange(timer.currentTime, 1.8f, 2f);
-        Assert.Equal(((double)timer.currentTime).ToString("f2"), clock.text);
+        Assert.Equal(timer.currentTime.ToString("f2"), clock.text);
 
         Finish();
         Assert.InRange(timer.currentTime, 1.8f, 2f);

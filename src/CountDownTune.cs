@@ -25,8 +25,8 @@ public class CountDownTune : MonoBehaviour {
         // countdown.
         if (SceneManager.GetActiveScene().buildIndex > 2)
         {
-            GameObject permanentMusicsource = GameObject.Find("Permanent");
-            permanentMusicsource.GetComponent<SoundManager>().musicSource.Stop();
+            GameObject permanentObject = GameObject.Find("Permanent");
+            permanentObject.GetComponent<SoundManager>().musicSource.Stop();
         }
     }
 

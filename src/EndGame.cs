@@ -11,21 +11,21 @@ public class EndGame : MonoBehaviour
     {
         // All four restart points must exist even with fewer players. Otherwise Find returns null
         // and GetComponent throws.
-        GameObject P1Number = GameObject.Find("P1RestartPoint");
+        GameObject P1RestartPoint = GameObject.Find("P1RestartPoint");
         int P1ResetsLeft;
-        P1ResetsLeft = P1Number.GetComponent<LimitedPlayerReset>().resetsLeft;
+        P1ResetsLeft = P1RestartPoint.GetComponent<LimitedPlayerReset>().resetsLeft;
 
-        GameObject P2Number = GameObject.Find("P2RestartPoint");
+        GameObject P2RestartPoint = GameObject.Find("P2RestartPoint");
         int P2ResetsLeft;
-        P2ResetsLeft = P2Number.GetComponent<LimitedPlayerReset>().resetsLeft;
+        P2ResetsLeft = P2RestartPoint.GetComponent<LimitedPlayerReset>().resetsLeft;
 
-        GameObject P3Number = GameObject.Find("P3RestartPoint");
+        GameObject P3RestartPoint = GameObject.Find("P3RestartPoint");
         int P3ResetsLeft;
-        P3ResetsLeft = P3Number.GetComponent<LimitedPlayerReset>().resetsLeft;
+        P3ResetsLeft = P3RestartPoint.GetComponent<LimitedPlayerReset>().resetsLeft;
 
-        GameObject P4Number = GameObject.Find("P4RestartPoint");
+        GameObject P4RestartPoint = GameObject.Find("P4RestartPoint");
         int P4ResetsLeft;
-        P4ResetsLeft = P4Number.GetComponent<LimitedPlayerReset>().resetsLeft;
+        P4ResetsLeft = P4RestartPoint.GetComponent<LimitedPlayerReset>().resetsLeft;
 
         GameObject numOfPlayers = GameObject.Find("Permanent");
 
@@ -69,12 +69,12 @@ public class EndGame : MonoBehaviour
 
     void SelectWinner()
     {
-        GameObject p1Win = GameObject.Find("GameController");
+        GameObject gameController = GameObject.Find("GameController");
 
-        int p1Score = p1Win.GetComponent<GameController>().p1MaxScore;
-        int p2Score = p1Win.GetComponent<GameController>().p2MaxScore;
-        int p3Score = p1Win.GetComponent<GameController>().p3MaxScore;
-        int p4Score = p1Win.GetComponent<GameController>().p4MaxScore;
+        int p1Score = gameController.GetComponent<GameController>().p1MaxScore;
+        int p2Score = gameController.GetComponent<GameController>().p2MaxScore;
+        int p3Score = gameController.GetComponent<GameController>().p3MaxScore;
+        int p4Score = gameController.GetComponent<GameController>().p4MaxScore;
 
         // A player wins only with a strictly higher best score than all three others. A tie at the
         // top, e.g. 5, 5, 3, 0, goes to NoPlayerWins.

@@ -68,8 +68,8 @@ public class SongManager : MonoBehaviour {
         // From index 4 onward the persistent menu music is silenced during levels.
         if(SceneManager.GetActiveScene().buildIndex > 3)
         {
-            GameObject permanentMusicsource = GameObject.Find("Permanent");
-            permanentMusicsource.GetComponent<SoundManager>().musicSource.Stop();
+            GameObject permanentObject = GameObject.Find("Permanent");
+            permanentObject.GetComponent<SoundManager>().musicSource.Stop();
         }
     }
 
